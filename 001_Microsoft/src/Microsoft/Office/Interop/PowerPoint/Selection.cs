@@ -13,5 +13,8 @@ namespace Microsoft.Office.Interop.PowerPoint
         /// </summary>
         [DispId(2009)]
         ShapeRange ShapeRange { [MethodImpl(MethodImplOptions.InternalCall), DispId(2009)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(2008)]
+        SlideRange SlideRange { [MethodImpl(MethodImplOptions.InternalCall), DispId(2008)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 }

@@ -12,5 +12,11 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         [DispId(0)]
         string this[[In, MarshalAs(UnmanagedType.BStr)] string Name] { [MethodImpl(MethodImplOptions.InternalCall), DispId(0)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+
+        /// <summary>
+        /// Adds the tag, or replaces the value of an existing tag of that name.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(2003)]
+        void Add([In, MarshalAs(UnmanagedType.BStr)] string Name, [In, MarshalAs(UnmanagedType.BStr)] string Value);
     }
 }
