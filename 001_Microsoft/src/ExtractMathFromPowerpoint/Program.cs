@@ -33,10 +33,10 @@ namespace ExtractMathFromPowerpoint
                 if (modal == null)
                 {
                     ShapeRange shapeRange = application.ActiveWindow.Selection.ShapeRange;
-                    // The data tag wins when it is non-empty; otherwise the alt text is used, so
-                    // the title branches run only if that alt text comes back null.
+                    // The data tag wins when it is non-empty; otherwise the branches below take
+                    // the labelled alt text or the title.
                     string inlineData = string.IsNullOrEmpty(shapeRange.Tags["equatio-data"])
-                        ? shapeRange.AlternativeText
+                        ? null
                         : shapeRange.Tags["equatio-data"];
                     if (inlineData != null)
                     {
