@@ -78,6 +78,8 @@ namespace ExtractMathFromWord
                         }
                     }
 
+                    bool taggedByContentControl = wordInfo != null;
+
                     // Alternative text and title are used only when no content-control tag was
                     // found.
                     if (inlineShape != null && wordInfo == null)
@@ -99,9 +101,9 @@ namespace ExtractMathFromWord
                         }
                     }
 
-                    // This message is printed whenever an image is selected, even when a tag or
-                    // alternative text was found.
-                    Console.WriteLine("No ContentControl is associated with the selected image.");
+                    // Printed only when no content control gave a tag for the selected image.
+                    if (!taggedByContentControl)
+                        Console.WriteLine("No ContentControl is associated with the selected image.");
                 }
                 else
                 {
