@@ -176,10 +176,10 @@ public class ProgramTests
     [Fact]
     public void InsertMathToWordPastesTheClipboardEquation()
     {
-        string standIn = StandIn("Word.json", SelectWordItem(5));
+        string standIn = StandIn("Word.json");
         InsertToWord(standIn, imageExists: false, insertAsWordEquation: true);
         var clipboard = JsonNode.Parse(File.ReadAllText(Path.Combine(Root, "stubs", "Word.json")))!["clipboard"]![0]!;
-        Assert.Equal((string?)clipboard["omml"], (string?)WordItems(standIn)[5]!["omml"]);
+        Assert.Equal((string?)clipboard["omml"], (string?)WordItems(standIn)[1]!["omml"]);
     }
 
     [Fact]
