@@ -24,9 +24,10 @@ static class Marshal
     {
         if (!progIds.TryGetValue(progID, out Type type))
             throw new COMException("Invalid class string: " + progID, unchecked((int)0x800401F3));
-        if (!File.Exists(StandIn.State.PathOf(type)))
+        string statePath = StandIn.State.PathOf(type);
+        if (!File.Exists(statePath))
             throw new COMException("Operation unavailable: " + progID + " is not running.", unchecked((int)0x800401E3));
-        return JsonConvert.DeserializeObject(File.ReadAllText(StandIn.State.PathOf(type)), type);
+        return JsonConvert.DeserializeObject(File.ReadAllText(statePath), type);
     }
 
     /// <summary>

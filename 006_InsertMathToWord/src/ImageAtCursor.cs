@@ -18,14 +18,15 @@ namespace InsertMathToWord
             if (selection.InlineShapes.Count > 0)
             {
                 InlineShape selectedImage = selection.InlineShapes[1];
+                Range imageRange = selectedImage.Range;
                 foreach (ContentControl cc in wordDoc.ContentControls)
                 {
-                    if (cc.Range.Start == selectedImage.Range.Start && cc.Range.End == selectedImage.Range.End)
+                    if (cc.Range.Start == imageRange.Start && cc.Range.End == imageRange.End)
                         mathControl = cc;
                 }
                 // A replaced image's content control stays and takes the new picture and tag.
                 if (mathControl != null || IsLegacy(selectedImage))
-                    range = selectedImage.Range;
+                    range = imageRange;
             }
 
             InlineShape picture = selection.InlineShapes.AddPicture(filePath, false, true, range);
