@@ -1,11 +1,12 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- Stand-in for Office's OMML2MML.XSL, which can't be had off Windows: turns each oMath of a Word
-     range into mml:-prefixed MathML. A run becomes mn when it holds only digits, mo when it holds no
-     letter or digit, and mi otherwise; fractions, sub- and superscripts, radicals and delimiters
-     are kept; other OMML is flattened. -->
+     range into mml:-prefixed MathML whose root declares both the mml and the m prefix, as Office's
+     does. A run becomes mn when it holds only digits, mo when it holds no letter or digit, and mi
+     otherwise; fractions, sub- and superscripts, radicals and delimiters are kept; other OMML is
+     flattened. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform"
     xmlns:m="http://schemas.openxmlformats.org/officeDocument/2006/math"
-    xmlns:mml="http://www.w3.org/1998/Math/MathML" exclude-result-prefixes="m">
+    xmlns:mml="http://www.w3.org/1998/Math/MathML">
   <xsl:output method="xml" indent="no" omit-xml-declaration="yes"/>
 
   <xsl:template match="/">

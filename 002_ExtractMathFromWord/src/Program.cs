@@ -175,12 +175,13 @@ namespace ExtractMathFromWord
                             using (StreamReader streamReader = new StreamReader((Stream)memoryStream, System.Text.Encoding.UTF8))
                             {
                                 ret = streamReader.ReadToEnd();
-                                // The XSLT output carries an "mml:" prefix; stripping it and
-                                // turning the prefixed namespace declarations into default ones
-                                // yields unprefixed MathML elements in the default namespace.
+                                // The XSLT output carries an "mml:" prefix; stripping it, turning
+                                // the MathML declaration into the default one and dropping the
+                                // unused OMML "m" declaration yields unprefixed MathML elements in
+                                // the default namespace.
                                 ret = ret.Replace("mml:", "");
                                 ret = ret.Replace("xmlns:mml", "xmlns");
-                                ret = ret.Replace("xmlns:m", "xmlns");
+                                ret = Regex.Replace(ret, @"\s+xmlns:m=""[^""]*""", "");
                                 // Drops identifiers holding only a no-break space, which the
                                 // transform emits for empty placeholder slots.
                                 ret = ret.Replace("<mi>\u00A0</mi>", "");
