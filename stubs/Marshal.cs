@@ -57,6 +57,20 @@ namespace StandIn
         /// </summary>
         public static void SaveAtExit(object application) =>
             AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
-                File.WriteAllText(PathOf(application.GetType()), JsonConvert.SerializeObject(application, Formatting.Indented));
+            {
+                if (!quit.Contains(application))
+                    File.WriteAllText(PathOf(application.GetType()), JsonConvert.SerializeObject(application, Formatting.Indented));
+            };
+
+        static readonly List<object> quit = new List<object>();
+
+        /// <summary>
+        /// A quit application stops running: its state file is removed and not written again.
+        /// </summary>
+        public static void Quit(object application)
+        {
+            quit.Add(application);
+            File.Delete(PathOf(application.GetType()));
+        }
     }
 }

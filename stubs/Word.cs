@@ -49,6 +49,7 @@ namespace StandIn
         void Application.Activate() { }
         WdWindowState Application.WindowState { get => windowState; set => windowState = value; }
         Window Application.ActiveWindow => this;
+        void Application.Quit(ref object saveChanges, ref object originalFormat, ref object routeDocument) => State.Quit(this);
         int Window.Hwnd => hwnd;
 
         int Documents.Count => documents.Count;

@@ -29,15 +29,17 @@ namespace ExtractMathFromWord
         {
             Document activeDocument = null;
             Application wordApplication;
+            bool startedWord = false;
             try
             {
                 // Attaches to a running Word instance; if none is registered, a new one is started
-                // by its COM class ID.
+                // by its COM class ID, and quit again when it has no document.
                 wordApplication = (Application)Marshal.GetActiveObject("Word.Application");
             }
             catch
             {
                 wordApplication = (Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
+                startedWord = true;
             };
 
             extractInfo info = new extractInfo();
@@ -54,6 +56,8 @@ namespace ExtractMathFromWord
                 else
                 {
                     Console.WriteLine("No document is active.");
+                    if (startedWord)
+                        wordApplication.Quit();
                     // Returning here skips writing the output file entirely.
                     return;
                 }

@@ -33,5 +33,8 @@ namespace Microsoft.Office.Interop.Word
 
         [DispId(4)]
         Window ActiveWindow { [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(1105)]
+        void Quit([In, Optional] ref object SaveChanges, [In, Optional] ref object OriginalFormat, [In, Optional] ref object RouteDocument);
     }
 }
