@@ -46,10 +46,10 @@ public class ProgramTests
     }
 
     static string CheckApps(string registry) =>
-        Run("003_CheckForMSOfficeApps", "CheckForMSOfficeApps", null, new Dictionary<string, string> { ["MONO_REGISTRY_PATH"] = registry });
+        Run("CheckForMSOfficeApps", "CheckForMSOfficeApps", null, new Dictionary<string, string> { ["MONO_REGISTRY_PATH"] = registry });
 
     static string CheckWord(string registry) =>
-        Run("004_CheckForWord", "CheckForWord", null, new Dictionary<string, string> { ["MONO_REGISTRY_PATH"] = registry });
+        Run("CheckForWord", "CheckForWord", null, new Dictionary<string, string> { ["MONO_REGISTRY_PATH"] = registry });
 
     [Fact]
     public void CheckForMSOfficeAppsReportsEachProgIdKey()
@@ -90,10 +90,10 @@ public class ProgramTests
     }
 
     static (string output, JsonNode? info) ExtractFromPowerPoint(string standIn) =>
-        Extract("001_Microsoft", "ExtractMathFromPowerpoint", standIn);
+        Extract("ExtractMathFromPowerpoint", "ExtractMathFromPowerpoint", standIn);
 
     static (string output, JsonNode? info) ExtractFromWord(string standIn) =>
-        Extract("002_ExtractMathFromWord", "ExtractMathFromWord", standIn);
+        Extract("ExtractMathFromWord", "ExtractMathFromWord", standIn);
 
     [Fact]
     public void ExtractMathFromPowerpointPrefersTheDataTag()
@@ -156,7 +156,7 @@ public class ProgramTests
         {
             ["filePath"] = image, ["altText"] = "e=mc^2~equation", ["latex"] = "e=mc^2", ["insertAsWordEquation"] = insertAsWordEquation,
         }.ToJsonString());
-        string output = Run("006_InsertMathToWord", "InsertMathToWord", job, new Dictionary<string, string> { ["OFFICE_STANDIN"] = standIn });
+        string output = Run("InsertMathToWord", "InsertMathToWord", job, new Dictionary<string, string> { ["OFFICE_STANDIN"] = standIn });
         Assert.False(File.Exists(job) || File.Exists(image));
         return output;
     }
