@@ -29,8 +29,8 @@ namespace ExtractMathFromPowerpoint
                 // Attaches to an already running instance; throws if none is registered as active.
                 Application application = (Application)Marshal.GetActiveObject("PowerPoint.Application");
                 application.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
-                string modal = null;
-                if (modal == null)
+                string mathInfo = null;
+                if (mathInfo == null)
                 {
                     ShapeRange shapeRange = application.ActiveWindow.Selection.ShapeRange;
                     // The data tag wins when it is non-empty; otherwise the branches below take
@@ -42,7 +42,7 @@ namespace ExtractMathFromPowerpoint
                     {
                         // Both "~undefined" and "~handwriting" become "~equation", so the output
                         // uses one label for these types.
-                        modal = inlineData.Replace("~undefined", "~equation").Replace("~handwriting", "~equation");
+                        mathInfo = inlineData.Replace("~undefined", "~equation").Replace("~handwriting", "~equation");
                     }
                     else if (shapeRange.AlternativeText != "")
                     {
@@ -54,24 +54,23 @@ namespace ExtractMathFromPowerpoint
                             shapeRange.AlternativeText.Contains("~handwriting") ||
                             shapeRange.AlternativeText.Contains("~whiteboard"))
                         {
-                            modal = shapeRange.AlternativeText
+                            mathInfo = shapeRange.AlternativeText
                                 .Replace("~undefined", "~equation")
                                 .Replace("~handwriting", "~equation");
                         }
                         else if (shapeRange.Title != "")
                         {
-                            modal = shapeRange.Title;
+                            mathInfo = shapeRange.Title;
                         }
                     }
                     else if (shapeRange.Title != "")
                     {
-                        modal = shapeRange.Title;
+                        mathInfo = shapeRange.Title;
                     }
                 }
 
-                var alternativeText = modal;
                 // A null value here is still serialized, giving {"info":null}.
-                info.info = alternativeText;
+                info.info = mathInfo;
                 string result = JsonConvert.SerializeObject(info);
                 // Overwrites any existing file at the path.
                 File.WriteAllText(infoFilePath, result);
