@@ -40,7 +40,7 @@ namespace ExtractMathFromWord
             {
                 wordApplication = (Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
                 startedWord = true;
-            };
+            }
 
             extractInfo info = new extractInfo();
 
@@ -156,27 +156,27 @@ namespace ExtractMathFromWord
 
             // Each equation overwrites ret, so with several equations selected only the MathML of
             // the last one is returned; with none, the result is an empty string.
-            foreach (OMath math1 in wordApp.Selection.OMaths)
+            foreach (OMath math in wordApp.Selection.OMaths)
             {
-                string wordOpenXml = getCurrentEquationRange(math1).WordOpenXML;
+                string wordOpenXml = getCurrentEquationRange(math).WordOpenXML;
 
-                XslCompiledTransform cx = new XslCompiledTransform();
-                cx.Load(xslPath);
+                XslCompiledTransform transform = new XslCompiledTransform();
+                transform.Load(xslPath);
 
-                using (TextReader textReader3 = (TextReader)new StringReader(wordOpenXml))
+                using (TextReader textReader = new StringReader(wordOpenXml))
                 {
-                    using (XmlReader xmlReader = XmlReader.Create(textReader3))
+                    using (XmlReader xmlReader = XmlReader.Create(textReader))
                     {
                         using (MemoryStream memoryStream = new MemoryStream())
                         {
-                            XmlWriterSettings settings = cx.OutputSettings.Clone();
+                            XmlWriterSettings settings = transform.OutputSettings.Clone();
                             // Fragment conformance lets the transform write output that is not a
                             // single well-formed document.
                             settings.ConformanceLevel = ConformanceLevel.Fragment;
                             settings.OmitXmlDeclaration = true;
-                            cx.Transform(xmlReader, XmlWriter.Create((Stream)memoryStream, settings));
+                            transform.Transform(xmlReader, XmlWriter.Create(memoryStream, settings));
                             memoryStream.Seek(0L, SeekOrigin.Begin);
-                            using (StreamReader streamReader = new StreamReader((Stream)memoryStream, System.Text.Encoding.UTF8))
+                            using (StreamReader streamReader = new StreamReader(memoryStream, System.Text.Encoding.UTF8))
                             {
                                 ret = streamReader.ReadToEnd();
                                 // The XSLT output carries an "mml:" prefix; stripping it, turning
@@ -229,7 +229,6 @@ namespace ExtractMathFromWord
 
         static Range getCurrentEquationRange(OMath math)
         {
-            string temp = math.Range.Text;
             OMath currentMath = math;
             // A selection inside an equation can yield an OMath whose range is blank; the parent
             // equation is used instead so the whole formula is converted.
