@@ -8,16 +8,16 @@ namespace CheckForWord
         static void Main(string[] args)
         {
             // Check if Word is installed on the system
-            string officeInstalled = "false";
+            string wordInstalled = "false";
             try
             {
                 // A missing key gives null rather than an exception, which leaves the answer
                 // "false".
                 using (RegistryKey regWord = Registry.ClassesRoot.OpenSubKey("Word.Application"))
                 {
-                    if (regWord != null && officeInstalled == "false")
+                    if (regWord != null && wordInstalled == "false")
                     {
-                        officeInstalled = "true";
+                        wordInstalled = "true";
                     }
                 }
             }
@@ -25,9 +25,9 @@ namespace CheckForWord
             {
                 // Any failure reading the registry is reported as "true", so a failed check never
                 // tells the caller the word processor is missing.
-                officeInstalled = "true";
+                wordInstalled = "true";
             }
-            Console.WriteLine(officeInstalled);
+            Console.WriteLine(wordInstalled);
         }
     }
 }
