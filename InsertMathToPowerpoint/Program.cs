@@ -8,7 +8,6 @@ using Microsoft.Office.Core;
 using Application = Microsoft.Office.Interop.PowerPoint.Application;
 using System.Windows.Media.Imaging;
 using System.Threading;
-using System.Resources;
 
 namespace InsertMathToPowerpoint
 {

@@ -170,7 +170,7 @@ namespace InsertMathToWord
                         // however many equations are selected.
                         if (wordApp.Selection.OMaths.Count > 0)
                         {
-                            foreach (OMath selectedShape in wordApp.Selection.OMaths)
+                            foreach (OMath selectedEquation in wordApp.Selection.OMaths)
                             {
                                 wordApp.Selection.Paste();
                                 break;
